@@ -45,7 +45,7 @@ namespace com.zalronex.configurator
                     throw new Exception("No se ha informado el archivo de origen para un item del masterfile");
 
                 ti.InputFile = node.Attributes["src"].Value;
-                ti.InputFile = ti.InputFile.Replace("#", fiMasterFile.DirectoryName + "\\");
+                ti.InputFile = ti.InputFile.Replace("#", fiMasterFile.DirectoryName + Path.DirectorySeparatorChar);
 
                 if (node.Attributes["out"] != null)
                 {
@@ -103,7 +103,7 @@ namespace com.zalronex.configurator
                         content = content.Replace(String.Format("[{0}]", value.Field.Name), newValueString);
                     }
 
-                    String outputFile = item.OutputFile.Replace("%", pBasePath + "\\");
+                    String outputFile = item.OutputFile.Replace("%", pBasePath + Path.DirectorySeparatorChar);
 
                     FileInfo outFile = new FileInfo(outputFile);
                     if (!outFile.Directory.Exists)

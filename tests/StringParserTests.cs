@@ -1,0 +1,40 @@
+using com.zalronex.configurator.ui;
+using com.zalronex.coreext.metadata.core;
+using System;
+using System.Globalization;
+using System.Threading;
+using Xunit;
+
+// Parsing typed texts to their fields' types.
+public class StringParserTests
+{
+    private static object Parse(Type pType, string pText)
+    {
+        return StringParser.GetValueFromString(new Field { Name = "F", NetType = pType }, pText, true);
+    }
+
+    [Fact]
+    public void ParsesNumbersAndDatesInEnUsWhateverTheCurrentCulture()
+    {
+        CultureInfo previous = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("es-ES");
+        try
+        {
+            Assert.Equal(1234.5, Parse(typeof(double), "1,234.5"));
+            Assert.Equal(0.25m, Parse(typeof(decimal), "0.25"));
+            Assert.Equal(new DateTime(2026, 12, 31), Parse(typeof(DateTime), "12/31/2026"));
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = previous;
+        }
+    }
+
+    [Fact]
+    public void EmptyNumberGivesNoValueAndUnsupportedTypeThrows()
+    {
+        Assert.Null(Parse(typeof(long), ""));
+        Assert.Equal("", Parse(typeof(string), ""));
+        Assert.Contains("System.Char", Assert.Throws<Exception>(() => Parse(typeof(char), "x")).Message);
+    }
+}
