@@ -96,8 +96,8 @@ namespace com.zalronex.configurator
                         string newValueString = "";
                         if (value.Value.NewValue != null)
                             newValueString = String.IsNullOrEmpty(value.Field.Format)
-                                ? value.Value.NewValue.ToString()
-                                : String.Format( "{0:" + value.Field.Format + "}",value.Value.NewValue);
+                                ? Convert.ToString(value.Value.NewValue, _defaultFormatProvider)
+                                : String.Format(_defaultFormatProvider, "{0:" + value.Field.Format + "}",value.Value.NewValue);
                         
                         // Substitute the values
                         content = content.Replace(String.Format("[{0}]", value.Field.Name), newValueString);

@@ -3,6 +3,7 @@ using com.zalronex.coreext.metadata.core;
 using System;
 using System.IO;
 using System.Linq;
+using System.Globalization;
 using Xunit;
 
 // Loading a master file and writing its output files.
@@ -16,7 +17,7 @@ public class TemplateFileProcessorTests
         File.WriteAllText(Path.Combine(dir, "app.xml"), "<configtemplate><fields><field name='Host' type='System.String'/>"
             + "<field name='Port' type='System.Int32' format='D5'/></fields><content>host=[Host]:[Port]</content></configtemplate>");
         File.WriteAllText(Path.Combine(dir, "db.xml"), "<configtemplate><fields><field name='Port' type='System.Int32' format='D5'/>"
-            + "<field name='Since' type='System.DateTime' format='yyyy-MM-dd'/></fields><content>port=[Port];since=[Since]</content></configtemplate>");
+            + "<field name='Since' type='System.DateTime' format='d'/></fields><content>port=[Port];since=[Since]</content></configtemplate>");
         string master = Path.Combine(dir, "master.xml");
         File.WriteAllText(master, pMaster ?? "<master><include src='#app.xml' out='%conf/app.config'/><include src='#db.xml' out='%db.config'/>"
             + "<include src='#db.xml'/><environment name='DEV'/><environment name='PROD'/></master>");
@@ -28,7 +29,7 @@ public class TemplateFileProcessorTests
     {
         TemplateFileProcessor processor = new TemplateFileProcessor(WriteSample());
 
-        Assert.Equal(new[] { "Host:System.String:", "Port:System.Int32:D5", "Since:System.DateTime:yyyy-MM-dd" },
+        Assert.Equal(new[] { "Host:System.String:", "Port:System.Int32:D5", "Since:System.DateTime:d" },
             processor.Container.Fields.Select(x => x.Name + ":" + x.NetType + ":" + x.Format));
         Assert.Equal(new[] { "DEV", "PROD" }, processor.Environments);
     }
@@ -48,14 +49,23 @@ public class TemplateFileProcessorTests
         ListFieldInstance values = new ListFieldInstance();
         foreach (Field field in processor.Container.Fields)
             values.Add(new FieldInstance { Field = field });
-        values[0].Value.NewValue = "db1";
-        values[1].Value.NewValue = 42;
+        values[0].Value.NewValue = 1.5;
+        values[2].Value.NewValue = new DateTime(2026, 12, 11);
         string basePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "out");
+        // Values are written in en-US whatever the current culture.
+        CultureInfo previous = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+        try
+        {
+            processor.WriteOutputFiles(values, basePath);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = previous;
+        }
 
-        processor.WriteOutputFiles(values, basePath);
-
-        Assert.Equal("host=db1:00042", File.ReadAllText(Path.Combine(basePath, "conf", "app.config")));
-        Assert.Equal("port=00042;since=", File.ReadAllText(Path.Combine(basePath, "db.config")));
+        Assert.Equal("host=1.5:", File.ReadAllText(Path.Combine(basePath, "conf", "app.config")));
+        Assert.Equal("port=;since=12/11/2026", File.ReadAllText(Path.Combine(basePath, "db.config")));
         Assert.Equal(2, Directory.GetFiles(basePath, "*", SearchOption.AllDirectories).Length);
     }
 }
