@@ -16,7 +16,7 @@ public class MainFormTests
             form.Controls["Host"].Text = "db1";
             form.Controls["Port"].Text = "8o";
             DataCaptureException ex = Assert.Throws<DataCaptureException>(() => form.Generate());
-            Assert.Same(form.Controls["Port"], ex.SRCControl);
+            Assert.Same(form.Controls["Port"], ex.SourceControl);
             Assert.False(File.Exists(appConfig));
 
             form.Controls["Port"].Text = "80";

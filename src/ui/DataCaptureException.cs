@@ -7,12 +7,12 @@ namespace com.zalronex.configurator.ui
     internal class DataCaptureException : Exception
     {
         // The Control that raised the exception.
-        public Control SRCControl { get; set; }   
+        public Control SourceControl { get; set; }   
 
         // Creates a new instance of the DataCaptureException class.
         public DataCaptureException(string pMessage, Control src) : base(pMessage)
         {
-            SRCControl = src;
+            SourceControl = src;
         }
     }
 }

@@ -76,7 +76,7 @@ namespace com.zalronex.configurator.ui
             catch (DataCaptureException ex)
             {
                 MessageBox.Show(ex.Message);
-                ex.SRCControl.Focus();
+                ex.SourceControl.Focus();
             }
         }
     }
