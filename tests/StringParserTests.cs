@@ -13,21 +13,29 @@ public class StringParserTests
         return StringParser.GetValueFromString(new Field { Name = "F", NetType = pType }, pText, true);
     }
 
-    [Fact]
-    public void ParsesNumbersAndDatesInEnUsWhateverTheCurrentCulture()
+    internal static void UnderCulture(string pCulture, Action pAction)
     {
         CultureInfo previous = Thread.CurrentThread.CurrentCulture;
-        Thread.CurrentThread.CurrentCulture = new CultureInfo("es-ES");
+        Thread.CurrentThread.CurrentCulture = new CultureInfo(pCulture);
         try
         {
-            Assert.Equal(1234.5, Parse(typeof(double), "1,234.5"));
-            Assert.Equal(0.25m, Parse(typeof(decimal), "0.25"));
-            Assert.Equal(new DateTime(2026, 12, 31), Parse(typeof(DateTime), "12/31/2026"));
+            pAction();
         }
         finally
         {
             Thread.CurrentThread.CurrentCulture = previous;
         }
+    }
+
+    [Fact]
+    public void ParsesNumbersAndDatesInEnUsWhateverTheCurrentCulture()
+    {
+        UnderCulture("es-ES", () =>
+        {
+            Assert.Equal(1234.5, Parse(typeof(double), "1,234.5"));
+            Assert.Equal(0.25m, Parse(typeof(decimal), "0.25"));
+            Assert.Equal(new DateTime(2026, 12, 31), Parse(typeof(DateTime), "12/31/2026"));
+        });
     }
 
     [Fact]

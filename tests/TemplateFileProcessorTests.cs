@@ -3,7 +3,6 @@ using com.zalronex.coreext.metadata.core;
 using System;
 using System.IO;
 using System.Linq;
-using System.Globalization;
 using Xunit;
 
 // Loading a master file and writing its output files.
@@ -53,16 +52,7 @@ public class TemplateFileProcessorTests
         values[2].Value.NewValue = new DateTime(2026, 12, 11);
         string basePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "out");
         // Values are written in en-US whatever the current culture.
-        CultureInfo previous = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo("es-ES");
-        try
-        {
-            processor.WriteOutputFiles(values, basePath);
-        }
-        finally
-        {
-            CultureInfo.CurrentCulture = previous;
-        }
+        StringParserTests.UnderCulture("es-ES", () => processor.WriteOutputFiles(values, basePath));
 
         Assert.Equal("host=1.5:", File.ReadAllText(Path.Combine(basePath, "conf", "app.config")));
         Assert.Equal("port=;since=12/11/2026", File.ReadAllText(Path.Combine(basePath, "db.config")));
